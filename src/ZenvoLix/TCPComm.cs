@@ -89,7 +89,7 @@ namespace ZenvoLix
             var stream = TC.GetStream();
             try
             {
-                stream.Write(b);
+                stream.Write(b, 0, b.Length);
                 return true;
             }
             catch (IOException)

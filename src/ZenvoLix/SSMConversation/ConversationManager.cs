@@ -191,8 +191,8 @@ namespace ZenvoLix.SSMConversation
 
                 // Pack command ahead of iteration
                 (byte[] temp0, MemoryStream rawCommand) = _Comm is TCPComm
-                    ? (default, PackCommand_Whole(command))
-                    : (PackCommand_Text(command), default);
+                    ? (default(byte[]), PackCommand_Whole(command))
+                    : (PackCommand_Text(command), default(MemoryStream));
 
                 // The timeout is applied at the start of each conversation, so a change to
                 // CommTimeoutMs takes effect on the next call.
