@@ -102,9 +102,9 @@ namespace SatelliteTracker.Tests
             var cm = Connected(peer);
             Assert.Throws<ZenvoLix.SSMConversation.TimeoutException>(() => cm.Converse(new Command("X")));
 
-            var port = peer.ServerPort;
+            // The stopped peer's port now refuses connections.
             peer.Dispose();
-            var closed = new ConversationManager(new LoopbackPeer(c => null) { ServerPort = port }, peer);
+            var closed = new ConversationManager(peer, peer);
             Assert.Throws<ZenvoLix.SSMConversation.TimeoutException>(() => closed.Connect("127.0.0.1", true));
             Assert.False(closed.IsConnected);
         }
