@@ -49,6 +49,7 @@ namespace SatelliteTracker.Tests
                 catch (SocketException) { }
                 catch (System.IO.IOException) { }
                 catch (ObjectDisposedException) { }
+                catch (InvalidOperationException) { }
                 catch (ThreadAbortException) { }
             }) { IsBackground = true }.Start();
         }
