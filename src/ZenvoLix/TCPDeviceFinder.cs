@@ -37,7 +37,7 @@ namespace ZenvoLix
         /// <summary>
         /// Opens a connection to a potential API server and invokes the response handler if an API server is found.
         /// </summary>
-        private async void ContactHost(IPAddress ip, byte[] rawCommand, Action<string, byte[]> responseHandler)
+        private async Task ContactHost(IPAddress ip, byte[] rawCommand, Action<string, byte[]> responseHandler)
         {
             if (CancelFlagRaised) return;
 
@@ -88,7 +88,7 @@ namespace ZenvoLix
                 if (CancelFlagRaised) break;
                 var task = Task.Factory.StartNew(
                     () => ContactHost(ip, rawCommand, responseHandler),
-                    TaskCreationOptions.LongRunning);
+                    TaskCreationOptions.LongRunning).Unwrap();
                 taskList.Add(task);
             }
 
