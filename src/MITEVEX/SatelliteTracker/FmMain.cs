@@ -124,7 +124,7 @@ namespace MITEVEX.SatelliteTracker
         var culture = (string)tsItem.Tag;
         // Choosing the current UI culture does nothing. Any other choice is only stored and
         // applies after restart.
-        if (new CultureInfo(culture) == Thread.CurrentThread.CurrentUICulture)
+        if (new CultureInfo(culture).Equals(Thread.CurrentThread.CurrentUICulture))
           return;
         Settings.Default.ChosenCulture = culture;
         MessageBox.Show(this,Messages.RestartProgramToApplySetting);
