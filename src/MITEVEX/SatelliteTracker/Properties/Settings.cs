@@ -1,11 +1,16 @@
 // User settings of the program, kept per user by ApplicationSettingsBase's default provider.
 namespace MITEVEX.SatelliteTracker.Properties
 {
+    using System;
     using System.Configuration;
 
     internal sealed partial class Settings : ApplicationSettingsBase
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
+
+        // Mono's Binding follows a data source property only through a "<name>Changed" event,
+        // so the settings that FmMain binds and the command line sets raise one.
+        public event EventHandler RADecJ2000Changed, UseTestStartTimeChanged, TestStartTimeDelaySecChanged;
 
         [UserScopedSetting]
         [DefaultSettingValue("11882")]
@@ -52,7 +57,11 @@ namespace MITEVEX.SatelliteTracker.Properties
         public bool RADecJ2000
         {
             get => (bool)this[nameof(RADecJ2000)];
-            set => this[nameof(RADecJ2000)] = value;
+            set
+            {
+                this[nameof(RADecJ2000)] = value;
+                RADecJ2000Changed?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         [UserScopedSetting]
@@ -60,7 +69,11 @@ namespace MITEVEX.SatelliteTracker.Properties
         public bool UseTestStartTime
         {
             get => (bool)this[nameof(UseTestStartTime)];
-            set => this[nameof(UseTestStartTime)] = value;
+            set
+            {
+                this[nameof(UseTestStartTime)] = value;
+                UseTestStartTimeChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         [UserScopedSetting]
@@ -84,7 +97,11 @@ namespace MITEVEX.SatelliteTracker.Properties
         public decimal TestStartTimeDelaySec
         {
             get => (decimal)this[nameof(TestStartTimeDelaySec)];
-            set => this[nameof(TestStartTimeDelaySec)] = value;
+            set
+            {
+                this[nameof(TestStartTimeDelaySec)] = value;
+                TestStartTimeDelaySecChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         [UserScopedSetting]
