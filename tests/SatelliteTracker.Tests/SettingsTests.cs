@@ -1,0 +1,68 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using System.Windows.Forms;
+using MITEVEX.SatelliteTracker;
+using MITEVEX.SatelliteTracker.Properties;
+using Xunit;
+using ZenvoLix;
+
+namespace SatelliteTracker.Tests
+{
+    public class SettingsTests
+    {
+        private class PortSetting : IConnectionSettings
+        {
+            public ushort ServerPort { get; set; } = 11882;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
+
+        [Fact]
+        public void MountSettingsOkKeepsValuesAndCancelDropsThem()
+        {
+            var cs = new PortSetting();
+            using var form = new FmMountSettings(cs);
+            form.Show();
+            Find<NumericUpDown>(form, "NudPort").Value = 12000;
+            Find<NumericUpDown>(form, "NudRetries").Value = 5;
+            Find<RadioButton>(form, "RbHost").Checked = true;
+            Find<TextBox>(form, "TbHost").Text = "mount.local";
+            Find<Button>(form, "BtnOk").PerformClick();
+
+            Assert.Equal(12000, cs.ServerPort);
+            Assert.Equal(5, Settings.Default.CommRetries);
+            Assert.False(Settings.Default.ConnectSearchDevice);
+            Assert.Equal("mount.local", Settings.Default.ConnectHost);
+
+            form.Hide();
+            form.Show();
+            Assert.Equal(12000, Find<NumericUpDown>(form, "NudPort").Value);
+            Find<NumericUpDown>(form, "NudPort").Value = 13000;
+            Find<RadioButton>(form, "RbSearch").Checked = true;
+            Find<Button>(form, "BtnCancel").PerformClick();
+            Assert.Equal(12000, cs.ServerPort);
+            Assert.False(Settings.Default.ConnectSearchDevice);
+        }
+
+        [Theory]
+        [InlineData("en-US")]
+        [InlineData("zh-Hans")]
+        public void TimeMessagesFormatATimeSpanInEachLanguage(string culture)
+        {
+            var ui = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
+            try
+            {
+                var left = new TimeSpan(1, 2, 3, 4);
+                Assert.Contains("1.02:03:04", string.Format(Messages.TrackingTimeStartsIn, left));
+                Assert.Contains("1.02:03:04", string.Format(Messages.DataTimeLeft, left));
+                Assert.Equal(culture == "en-US", Messages.Start == "Start");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = ui;
+            }
+        }
+    }
+}
