@@ -7,6 +7,10 @@ using MITEVEX.SatelliteTracker.Properties;
 using Xunit;
 using ZenvoLix;
 
+// Mono's Windows Forms and its native drawing library are not thread-safe, so the tests that
+// open forms must not run beside each other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SatelliteTracker.Tests
 {
     public class SettingsTests
