@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MITEVEX.SatelliteTracker;
 using MITEVEX.SatelliteTracker.Properties;
 using Xunit;
-using ZenvoLix;
 
 // Mono's Windows Forms and its native drawing library are not thread-safe, so the tests that
 // open forms must not run beside each other.
@@ -15,27 +14,26 @@ namespace SatelliteTracker.Tests
 {
     public class SettingsTests
     {
-        private class PortSetting : IConnectionSettings
-        {
-            public ushort ServerPort { get; set; } = 11882;
-        }
-
         private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
 
         [Fact]
-        public void MountSettingsOkKeepsValuesAndCancelDropsThem()
+        public void MountSettingsOkSavesValuesAndCancelDropsThem()
         {
-            var cs = new PortSetting();
+            var cs = new AppConnectionSettings(Settings.Default);
             using var form = new FmMountSettings(cs);
+            // Differs from what an earlier run saved, so only this run's save can pass.
+            var retries = (Settings.Default.CommRetries + 1) % 10;
             form.Show();
             Find<NumericUpDown>(form, "NudPort").Value = 12000;
-            Find<NumericUpDown>(form, "NudRetries").Value = 5;
+            Find<NumericUpDown>(form, "NudRetries").Value = retries;
             Find<RadioButton>(form, "RbHost").Checked = true;
             Find<TextBox>(form, "TbHost").Text = "mount.local";
             Find<Button>(form, "BtnOk").PerformClick();
 
+            // What was saved comes back from the settings file.
+            Settings.Default.Reload();
             Assert.Equal(12000, cs.ServerPort);
-            Assert.Equal(5, Settings.Default.CommRetries);
+            Assert.Equal(retries, Settings.Default.CommRetries);
             Assert.False(Settings.Default.ConnectSearchDevice);
             Assert.Equal("mount.local", Settings.Default.ConnectHost);
 
