@@ -1,13 +1,12 @@
 using System.Windows.Forms;
 using MITEVEX.SatelliteTracker;
 using Xunit;
+using static SatelliteTracker.Tests.FormControls;
 
 namespace SatelliteTracker.Tests
 {
     public class CameraSettingsTests
     {
-        private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
-
         [Fact]
         public void ApplyWritesBinningBeforeSubframeAndRereads()
         {

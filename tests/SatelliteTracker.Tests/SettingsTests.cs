@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using MITEVEX.SatelliteTracker;
 using MITEVEX.SatelliteTracker.Properties;
 using Xunit;
+using static SatelliteTracker.Tests.FormControls;
 
 // Mono's Windows Forms and its native drawing library are not thread-safe, so the tests that
 // open forms must not run beside each other.
@@ -12,10 +13,16 @@ using Xunit;
 
 namespace SatelliteTracker.Tests
 {
+    internal static class FormControls
+    {
+        /// <summary>
+        /// The control named <paramref name="name"/> anywhere on <paramref name="form"/>.
+        /// </summary>
+        internal static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
+    }
+
     public class SettingsTests
     {
-        private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
-
         [Fact]
         public void MountSettingsOkSavesValuesAndCancelDropsThem()
         {
