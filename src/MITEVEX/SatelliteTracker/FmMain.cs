@@ -22,6 +22,7 @@ namespace MITEVEX.SatelliteTracker
       private ASCOM.Com.DriverAccess.Camera driverCamera;
       private SatFile             satFile;
       private MountClockReading?  lastMountClockReading;
+      private bool                mountClockSetFailed;
       private DateTime?           userActionTimeUtc;
       private CancellationTokenSource  cancelSource;
       private Task                sendTask;
@@ -179,7 +180,7 @@ namespace MITEVEX.SatelliteTracker
       {
         // Mount clock - update UI
         if (lastMountClockReading == null)
-          LbMountClock.Text = "---";
+          LbMountClock.Text = mountClockSetFailed ? Messages.FailedToSetMountClock : "---";
         else
         {
           // Extrapolates the last reading by local elapsed time, so the 150 ms timer can show a
@@ -235,7 +236,7 @@ namespace MITEVEX.SatelliteTracker
           isTrackingViable = false;
         }
 
-        NudTestStartTime_NowDelaySec.Enabled = CbUseTestStartEndTime.Checked;
+        NudTestStartTime_NowDelaySec.Enabled = CbUseTestStartEndTime.Checked && !IsRunningTask;
         // Kept enabled while running so the button can cancel. Otherwise it needs something to
         // drive and a viable pass.
         BtnStartStop.Enabled = IsRunningTask ||
@@ -360,6 +361,7 @@ namespace MITEVEX.SatelliteTracker
             mount.Disconnect();
             // Dropped so the label does not keep extrapolating a clock from a disconnected mount.
             lastMountClockReading = null;
+            mountClockSetFailed = false;
           }
           catch (System.Net.Sockets.SocketException)
           {
@@ -466,6 +468,8 @@ namespace MITEVEX.SatelliteTracker
         try
         {
           satFile = SatFileLoader.Load(file);
+          // A file loaded while Override is ticked takes the override that the window shows.
+          OverrideInterval_Changed(this, EventArgs.Empty);
         }
         catch (System.IO.IOException ex)
         {
@@ -567,6 +571,7 @@ namespace MITEVEX.SatelliteTracker
       {
         // Cleared first so a failed read leaves "---" rather than a stale extrapolated clock.
         lastMountClockReading = null;
+        mountClockSetFailed = false;
         try
         {
           var mountClock = await Task.Run(() => mount.GetSWMountClock());
@@ -589,9 +594,9 @@ namespace MITEVEX.SatelliteTracker
         }
         catch (ConversationException)
         {
+          // Shown by RefreshClockUI until the next Read, Set or disconnect.
+          mountClockSetFailed = true;
           RefreshUI();
-          // Set after RefreshUI, which would otherwise overwrite it with "---".
-          LbMountClock.Text = Messages.FailedToSetMountClock;
           return false;
         }
         return true;
