@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using MITEVEX.SatelliteTracker;
 using Xunit;
+using static SatelliteTracker.Tests.FormControls;
 
 namespace SatelliteTracker.Tests
 {
@@ -39,6 +41,29 @@ namespace SatelliteTracker.Tests
             Assert.Throws<FormatException>(() => SatFileLoader.Load(WriteTemp("2026-12-24T18:30:00Z,120\n")));
             Assert.Throws<FormatException>(() => SatFileLoader.Load(WriteTemp("2026-12-24T18:30:00Z,x,1\n")));
             Assert.Throws<FormatException>(() => SatFileLoader.Load(WriteTemp("\n\n")));
+        }
+
+        [Fact]
+        public void FileHandedOnWhileOverrideIsTickedTakesTheOverride()
+        {
+            var pass = "2026-12-24T18:30:00.000Z,120,-10\n2026-12-24T18:30:05.000Z,121,-9\n";
+            using var pim = new ProgramInstanceManager(11892);
+            using var form = new FmMain(new CliOption { InFile = WriteTemp(pass) }, pim);
+            form.Show();
+            Find<CheckBox>(form, "CbOverrideInterval").Checked = true;
+            Find<NumericUpDown>(form, "NudOverrideIntervalMs").Value = 2000;
+
+            var second = WriteTemp(pass);
+            using var sender = new ProgramInstanceManager(11892);
+            sender.SendToFirstInstance(new CliOption { InFile = second });
+            for (int i = 0; i < 500 && Find<Label>(form, "LbFilePath").Text != Path.GetFullPath(second); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+
+            Assert.Equal(Path.GetFullPath(second), Find<Label>(form, "LbFilePath").Text);
+            Assert.Equal("2000", Find<Label>(form, "LbIntervalMs").Text);
         }
     }
 }
