@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using MITEVEX.SatelliteTracker;
+using MITEVEX.SatelliteTracker.Properties;
 using Xunit;
 using ZenvoLix;
+using static SatelliteTracker.Tests.FormControls;
 
 namespace SatelliteTracker.Tests
 {
@@ -63,6 +68,39 @@ namespace SatelliteTracker.Tests
             var mount = new SwMount(peer, new HostsFinder());
             Assert.Throws<SocketException>(() => mount.SearchConnect());
             Assert.False(mount.Connected);
+        }
+
+        [Fact]
+        public void QuickClicksOnADirectionButtonReachTheMountInOrder()
+        {
+            var received = new List<string>();
+            using var peer = new LoopbackPeer(cmd => { lock (received) received.Add(cmd); return "Ok," + cmd.Split(',')[0]; });
+            Settings.Default.ServerPort = peer.ServerPort;
+            Settings.Default.ConnectSearchDevice = false;
+            Settings.Default.ConnectHost = "127.0.0.1";
+            using var pim = new ProgramInstanceManager(11893);
+            using var form = new FmMain(new CliOption(), pim);
+            form.Show();
+            Find<Button>(form, "BtnMountConnect").PerformClick();
+            var button = Find<Button>(form, "BtnD1p");
+            for (int i = 0; i < 500 && !button.Enabled; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+
+            // Press and release follow each other within microseconds, as a quick click does.
+            var args = new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) };
+            for (int n = 2; n <= 100; n += 2)
+            {
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, args);
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, args);
+                for (int i = 0; i < 500 && received.Count < n; i++)
+                    System.Threading.Thread.Sleep(1);
+            }
+
+            lock (received)
+                Assert.Equal(Enumerable.Range(0, 100).Select(i => i % 2 == 1), received.Select(c => c == "MoveAxis,0,0"));
         }
     }
 }

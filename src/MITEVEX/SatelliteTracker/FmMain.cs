@@ -26,6 +26,7 @@ namespace MITEVEX.SatelliteTracker
       private DateTime?           userActionTimeUtc;
       private CancellationTokenSource  cancelSource;
       private Task                sendTask;
+      private Task                slewTask = Task.CompletedTask;
 
       private bool[] SlewBtn_IsDown = new bool[4];
 
@@ -743,16 +744,18 @@ namespace MITEVEX.SatelliteTracker
         // 9 gives 800 × 0.0041781 ≈ 3.34 deg/s.
         double degPerSec = isDown ? info.Sign * SlewSpeedX[SlewSpeedX_Index09] * 
           0.004178074616516597d : 0;
-        // Runs off the UI thread so a slow reply does not freeze the form. The lock keeps axis
-        // commands from overlapping. A failed command is dropped, so the axis keeps its previous
-        // motion.
-        Task.Run(() => {
+        // Runs off the UI thread so a slow reply does not freeze the form, and after the command
+        // before it, so a quick press and release reach the mount in order. The lock keeps axis
+        // commands from overlapping. A failed command shows its message, since the axis keeps its
+        // previous motion.
+        slewTask = slewTask.ContinueWith(_ => {
           lock (mount) try {
             mount.MoveAxis(info.Axis, degPerSec);
             return;
-          } catch (ConversationException) {
+          } catch (ConversationException ex) {
+            BeginInvoke(new MethodInvoker(() => MessageBox.Show(ex.Message)));
           }
-        });
+        }, TaskScheduler.Default);
       }
 
       private void BtnSlewSpeed_Click(object sender, EventArgs e)
