@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -18,7 +19,7 @@ namespace SatelliteTracker.Tests
         private readonly TcpListener _Listener = new TcpListener(IPAddress.Loopback, 0);
 
         public ushort ServerPort { get; set; }
-        public bool Enabled => false;
+        public bool Enabled { get; set; }
         public void Log(string message, params object[] args) { }
 
         public LoopbackPeer(Func<string, string> handler)
@@ -70,13 +71,15 @@ namespace SatelliteTracker.Tests
         public void TypedConverseSendsCommandAndParsesReply()
         {
             var received = new List<string>();
-            using var peer = new LoopbackPeer(cmd => { lock (received) received.Add(cmd); return cmd == "GetX" ? "Ok,GetX,42" : "Ok," + cmd.Split(',')[0]; });
+            using var peer = new LoopbackPeer(cmd => { lock (received) received.Add(cmd); return cmd == "GetX" ? "Ok,GetX,42" : "Ok," + cmd.Split(',')[0]; }) { Enabled = true };
             var cm = Connected(peer);
 
             Assert.True(cm.IsConnected);
             Assert.Equal(42, cm.ConverseGetInteger("GetX"));
             cm.ConverseSetDouble("SetY", 1.5);
             Assert.Contains("SetY,1.5", received);
+            // A command sent as raw bytes is logged too.
+            Assert.Equal("42", cm.Converse(new Command("GetX", new MemoryStream(Encoding.ASCII.GetBytes("GetX")))).Args[0].ToString());
 
             cm.Disconnect();
             Assert.False(cm.IsConnected);
@@ -108,6 +111,33 @@ namespace SatelliteTracker.Tests
             var closed = new ConversationManager(peer, peer);
             Assert.Throws<ZenvoLix.SSMConversation.TimeoutException>(() => closed.Connect("127.0.0.1", true));
             Assert.False(closed.IsConnected);
+        }
+
+        [Fact]
+        public void CachedRepliesServeTypedGettersUntilTheLinkIsReplaced()
+        {
+            // Each command is answered once; later ones time out.
+            var answered = new HashSet<string>();
+            using var peer = new LoopbackPeer(cmd => cmd == "Drop" ? throw new InvalidOperationException() : answered.Add(cmd) ? "Ok," + cmd + ",7" : null);
+            var cm = Connected(peer);
+            cm.CommTimeoutMs = 100;
+            var cached = new ConverseParams(true);
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(7, cm.ConverseGetInteger("GetI", convParams: cached));
+                Assert.Equal(7L, cm.ConverseGetLong("GetL", convParams: cached));
+                Assert.Equal(7.0, cm.ConverseGetDouble("GetD", convParams: cached));
+            }
+
+            // The peer drops the link; after Disconnect, another host gets none of its replies.
+            Assert.Throws<ZenvoLix.SSMConversation.TimeoutException>(() => cm.Converse(new Command("Drop")));
+            Assert.Throws<ZenvoLix.SSMConversation.TimeoutException>(() => cm.Converse(new Command("Drop")));
+            Assert.False(cm.IsConnected);
+            cm.Disconnect();
+            using var other = new LoopbackPeer(cmd => null);
+            peer.ServerPort = other.ServerPort;
+            cm.Connect("127.0.0.1", true);
+            Assert.Throws<ZenvoLix.SSMConversation.TimeoutException>(() => cm.ConverseGetInteger("GetI", convParams: cached));
         }
 
         private class ListFinder : IDeviceFinder<string>

@@ -39,7 +39,7 @@ namespace ZenvoLix.SSMConversation
         public string PackedString()
         {
             var cmdString = new Argument(Cmd).ToString();
-            var argsString = Args.PackedString();
+            var argsString = Args?.PackedString();
             if (!string.IsNullOrEmpty(argsString))
             {
                 return string.Join(",", cmdString, argsString);

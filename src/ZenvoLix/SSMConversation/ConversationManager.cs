@@ -89,6 +89,7 @@ namespace ZenvoLix.SSMConversation
                     catch (System.Net.Sockets.SocketException)
                     {
                         // Cannot connect to specified host (may be not reachable for use). Tread as timeout.
+                        tcpComm.Dispose();
                         throw new TimeoutException();
                     }
                 }
@@ -110,8 +111,9 @@ namespace ZenvoLix.SSMConversation
         {
             lock (LockObj)
             {
-                // Disconnecting while not connected does nothing.
-                if (!IsConnected)
+                // Disconnecting with no connection does nothing. A dropped TCP link is still
+                // disposed and its cache cleared.
+                if (_Comm == null)
                 {
                     return;
                 }
@@ -247,12 +249,17 @@ namespace ZenvoLix.SSMConversation
                             if (nAttempts == tempNumAttempts)
                             {
                                 // On the last attempt, a cached reply for the same full command
-                                // replaces the timeout. It then goes through the same code checks
-                                // below, so a cached error reply is thrown like a live one.
+                                // replaces the timeout. Its arguments go through this call's
+                                // checker, which fills the typed getters' result, and then the same
+                                // code checks below, so a cached error reply is thrown like a live one.
                                 if (convParams.UseCache == true
                                     && _ResponseCache.Get(command) is var cacheRes && cacheRes != null)
                                 {
                                     ret = cacheRes.Value;
+                                    if (ret.Args != null && argsChecker != null)
+                                    {
+                                        ret.ArgsCorrect = argsChecker(ret.Args);
+                                    }
                                     // Fall through to end the loop
                                 }
                                 else
@@ -420,8 +427,8 @@ namespace ZenvoLix.SSMConversation
             int min = int.MinValue, int max = int.MaxValue,
             ConverseParams convParams = null)
         {
-            // Filled in by the checker when a live reply is parsed. Converse throws if the value
-            // is outside [min, max].
+            // Filled in by the checker when a live or cached reply is checked. Converse throws if
+            // the value is outside [min, max].
             int result = default;
             ArgsChecker argsChecker = delegate (Argument[] args)
             {
