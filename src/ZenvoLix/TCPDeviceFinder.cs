@@ -62,7 +62,10 @@ namespace ZenvoLix
 
                 if (CancelFlagRaised) return;
                 var readBuffer = new byte[25];
-                var bytesRead = await ns.ReadAsync(readBuffer, 0, readBuffer.Length);
+                // ReadAsync ignores ReceiveTimeout, so the wait is bounded here.
+                var readTask = ns.ReadAsync(readBuffer, 0, readBuffer.Length);
+                if (await Task.WhenAny(readTask, Task.Delay(ReceiveTimeoutMS)) != readTask) return;
+                var bytesRead = await readTask;
                 var rawResp = new byte[bytesRead];
                 Array.Copy(readBuffer, rawResp, bytesRead);
 

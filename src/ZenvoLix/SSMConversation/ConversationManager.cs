@@ -76,6 +76,9 @@ namespace ZenvoLix.SSMConversation
                     throw new ErrorResponseException(ResponseCode.InvalidOperation);
                 }
 
+                // A dropped link is let go first, with its cache, as Disconnect would.
+                Disconnect();
+
                 if (useTCP)
                 {
                     var tcpComm = new TCPComm();

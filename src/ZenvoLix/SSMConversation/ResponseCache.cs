@@ -15,7 +15,7 @@ namespace ZenvoLix.SSMConversation
         /// A lifetime of 0 or less never expires.
         /// </summary>
         public bool IsExpired =>
-            LifeTimeMs > 0 && Environment.TickCount > CreateTimeTick + LifeTimeMs;
+            LifeTimeMs > 0 && Environment.TickCount - CreateTimeTick > LifeTimeMs;
 
         public CachedResponse(Command fullCommand, ConverseResult convRes, int lifeTimeMs)
         {
