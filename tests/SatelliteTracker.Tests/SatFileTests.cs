@@ -56,11 +56,7 @@ namespace SatelliteTracker.Tests
             var second = WriteTemp(pass);
             using var sender = new ProgramInstanceManager(11892);
             sender.SendToFirstInstance(new CliOption { InFile = second });
-            for (int i = 0; i < 500 && Find<Label>(form, "LbFilePath").Text != Path.GetFullPath(second); i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
+            PumpUntil(() => Find<Label>(form, "LbFilePath").Text == Path.GetFullPath(second));
 
             Assert.Equal(Path.GetFullPath(second), Find<Label>(form, "LbFilePath").Text);
             Assert.Equal("2000", Find<Label>(form, "LbIntervalMs").Text);

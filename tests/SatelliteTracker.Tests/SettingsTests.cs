@@ -19,6 +19,18 @@ namespace SatelliteTracker.Tests
         /// The control named <paramref name="name"/> anywhere on <paramref name="form"/>.
         /// </summary>
         internal static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
+
+        /// <summary>
+        /// Runs the forms' messages until <paramref name="done"/> holds, for up to 5 s.
+        /// </summary>
+        internal static void PumpUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
     }
 
     public class SettingsTests

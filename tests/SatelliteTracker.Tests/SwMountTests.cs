@@ -83,18 +83,16 @@ namespace SatelliteTracker.Tests
             form.Show();
             Find<Button>(form, "BtnMountConnect").PerformClick();
             var button = Find<Button>(form, "BtnD1p");
-            for (int i = 0; i < 500 && !button.Enabled; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
+            PumpUntil(() => button.Enabled);
 
             // Press and release follow each other within microseconds, as a quick click does.
             var args = new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) };
+            var mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            var mouseUp = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int n = 2; n <= 100; n += 2)
             {
-                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, args);
-                typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, args);
+                mouseDown.Invoke(button, args);
+                mouseUp.Invoke(button, args);
                 for (int i = 0; i < 500 && received.Count < n; i++)
                     System.Threading.Thread.Sleep(1);
             }
