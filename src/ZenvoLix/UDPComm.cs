@@ -5,9 +5,9 @@ namespace ZenvoLix
 {
     internal static class UDPShared
     {
-        public static bool IsTimeoutException(SocketException ex) => ex.ErrorCode == 10060;
+        public static bool IsTimeoutException(SocketException ex) => ex.SocketErrorCode == SocketError.TimedOut;
 
-        public static bool IsConnectionResetException(SocketException ex) => ex.ErrorCode == 10054;
+        public static bool IsConnectionResetException(SocketException ex) => ex.SocketErrorCode == SocketError.ConnectionReset;
     }
 
     /// <summary>

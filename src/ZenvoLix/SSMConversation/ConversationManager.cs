@@ -195,7 +195,7 @@ namespace ZenvoLix.SSMConversation
                 ConverseResult ret = default;
 
                 // Pack command ahead of iteration
-                (byte[] temp0, MemoryStream rawCommand) = _Comm is TCPComm
+                (byte[] packedCommand, MemoryStream rawCommand) = _Comm is TCPComm
                     ? (default(byte[]), PackCommand_Whole(command))
                     : (PackCommand_Text(command), default(MemoryStream));
 
@@ -219,20 +219,20 @@ namespace ZenvoLix.SSMConversation
                     //   we'd use cache if present.
                     // If the response is an error response (conforming to application protocol),
                     //   there's nothing else we can do.
-                    long tempNumAttempts = 1 + CommRetries;
+                    long maxAttempts = 1 + CommRetries;
                     // nAttempts starts at 1 and is the attempt in progress. For example,
                     // CommRetries = 2 allows attempts 1, 2 and 3. The stats then record nAttempts
                     // - 1 = 2 retries.
                     for (; ; nAttempts++)
                     {
                         bool success;
-                        if (_Comm is TCPComm tcp2)
+                        if (_Comm is TCPComm tcpComm)
                         {
-                            success = tcp2.Write(rawCommand);
+                            success = tcpComm.Write(rawCommand);
                         }
                         else
                         {
-                            success = _Comm.Write(temp0);
+                            success = _Comm.Write(packedCommand);
                         }
                         // A failed write ends the loop at once as a timeout. It is not retried and
                         // the cache is not consulted.
@@ -249,13 +249,13 @@ namespace ZenvoLix.SSMConversation
                         // entry never expires.
                         if (ret.IsTimeout)
                         {
-                            if (nAttempts == tempNumAttempts)
+                            if (nAttempts == maxAttempts)
                             {
                                 // On the last attempt, a cached reply for the same full command
                                 // replaces the timeout. Its arguments go through this call's
                                 // checker, which fills the typed getters' result, and then the same
                                 // code checks below, so a cached error reply is thrown like a live one.
-                                if (convParams.UseCache == true
+                                if (convParams.UseCache
                                     && _ResponseCache.Get(command) is var cacheRes && cacheRes != null)
                                 {
                                     ret = cacheRes.Value;
@@ -277,11 +277,11 @@ namespace ZenvoLix.SSMConversation
                                 continue;
                             }
                         }
-                        else if (convParams.UseCache == true)
+                        else if (convParams.UseCache)
                         {
                             // Give the cached response an additional lifetime, which is ten times (10)
                             //   the read timeout.
-                            _ResponseCache.Put(command, ret, (int)(_Comm.ReadTimeoutMs * 10.0));
+                            _ResponseCache.Put(command, ret, _Comm.ReadTimeoutMs * 10);
                         }
 
                         // Expected and acknowledged error responses
@@ -540,15 +540,15 @@ namespace ZenvoLix.SSMConversation
         /// </summary>
         private static UnpackedResponse UnpackResponse(string rawResponse)
         {
-            string[] temp = rawResponse.Split(',');
+            string[] parts = rawResponse.Split(',');
 
             return new UnpackedResponse()
             {
-                Head = temp.Length >= 1 ? temp[0] : default,
-                Cmd = temp.Length >= 2 ? temp[1] : default,
-                Args = temp.Length <= 1 ? default :
-                    temp.Length == 2 ? new Argument[0] :
-                        temp.Skip(2).Select(s => new Argument(s)).ToArray()
+                Head = parts.Length >= 1 ? parts[0] : default,
+                Cmd = parts.Length >= 2 ? parts[1] : default,
+                Args = parts.Length <= 1 ? default :
+                    parts.Length == 2 ? new Argument[0] :
+                        parts.Skip(2).Select(s => new Argument(s)).ToArray()
             };
         }
 
