@@ -43,8 +43,8 @@ namespace MITEVEX.SatelliteTracker
                 NudBinY.Value = this.camera.BinY;
 
                 // Largest subframe at the current binning, for example 4096 / 2 = 2048 pixels.
-                LbAtMostNumX.Text = (this.camera.CameraXSize / (int)this.camera.BinX).ToString();
-                LbAtMostNumY.Text = (this.camera.CameraYSize / (int)this.camera.BinY).ToString();
+                LbAtMostNumX.Text = (this.camera.CameraXSize / this.camera.BinX).ToString();
+                LbAtMostNumY.Text = (this.camera.CameraYSize / this.camera.BinY).ToString();
 
                 NudNumX.Value = this.camera.NumX;
                 NudNumY.Value = this.camera.NumY;

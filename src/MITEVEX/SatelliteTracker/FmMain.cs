@@ -75,25 +75,23 @@ namespace MITEVEX.SatelliteTracker
         this.Width = Settings.Default.Form_Width;
         this.Height = Settings.Default.Form_Height;
 
-        // Set MAJOR.MINOR.BUILD. There may be assembly resource info that can
-        // get this instead of hard-coding it ...
+        // Set MAJOR.MINOR.BUILD from the assembly version.
         var version = Assembly.GetExecutingAssembly().GetName().Version;
-        var strVer = string.Format($"{version.Major}.{version.Minor}.{version.Build}");
-        Text += $" - v{strVer}";
+        Text += $" - v{version.Major}.{version.Minor}.{version.Build}";
 
-        var ob = Settings.Default;
-        CbJ2000.DataBindings.Add(new Binding(nameof(CbJ2000.Checked), ob, nameof(ob.RADecJ2000), true, DataSourceUpdateMode.OnPropertyChanged));
-        CbUseTestStartEndTime.DataBindings.Add(new Binding(nameof(CbUseTestStartEndTime.Checked), ob, nameof(ob.UseTestStartTime), true, DataSourceUpdateMode.OnPropertyChanged));
-        NudExposureLength.DataBindings.Add(new Binding(nameof(NudExposureLength.Value), ob, nameof(ob.CameraExposureSec), true, DataSourceUpdateMode.OnPropertyChanged));
-        NudFramePeriod.DataBindings.Add(new Binding(nameof(NudFramePeriod.Value), ob, nameof(ob.CameraPeriodSec), true, DataSourceUpdateMode.OnPropertyChanged));
-        NudTestStartTime_NowDelaySec.DataBindings.Add(new Binding(nameof(NudTestStartTime_NowDelaySec.Value), ob, nameof(ob.TestStartTimeDelaySec), true, DataSourceUpdateMode.OnPropertyChanged));
+        var settings = Settings.Default;
+        CbJ2000.DataBindings.Add(new Binding(nameof(CbJ2000.Checked), settings, nameof(settings.RADecJ2000), true, DataSourceUpdateMode.OnPropertyChanged));
+        CbUseTestStartEndTime.DataBindings.Add(new Binding(nameof(CbUseTestStartEndTime.Checked), settings, nameof(settings.UseTestStartTime), true, DataSourceUpdateMode.OnPropertyChanged));
+        NudExposureLength.DataBindings.Add(new Binding(nameof(NudExposureLength.Value), settings, nameof(settings.CameraExposureSec), true, DataSourceUpdateMode.OnPropertyChanged));
+        NudFramePeriod.DataBindings.Add(new Binding(nameof(NudFramePeriod.Value), settings, nameof(settings.CameraPeriodSec), true, DataSourceUpdateMode.OnPropertyChanged));
+        NudTestStartTime_NowDelaySec.DataBindings.Add(new Binding(nameof(NudTestStartTime_NowDelaySec.Value), settings, nameof(settings.TestStartTimeDelaySec), true, DataSourceUpdateMode.OnPropertyChanged));
 
         // Default control values
-        CbJ2000.Checked = ob.RADecJ2000;
-        CbUseTestStartEndTime.Checked = ob.UseTestStartTime;
-        NudExposureLength.Value = ob.CameraExposureSec;
-        NudFramePeriod.Value = ob.CameraPeriodSec;
-        NudTestStartTime_NowDelaySec.Value = ob.TestStartTimeDelaySec;
+        CbJ2000.Checked = settings.RADecJ2000;
+        CbUseTestStartEndTime.Checked = settings.UseTestStartTime;
+        NudExposureLength.Value = settings.CameraExposureSec;
+        NudFramePeriod.Value = settings.CameraPeriodSec;
+        NudTestStartTime_NowDelaySec.Value = settings.TestStartTimeDelaySec;
 
         foreach (var camdr in ASCOM.Com.DriverAccess.Camera.Cameras)
         {
@@ -137,9 +135,9 @@ namespace MITEVEX.SatelliteTracker
         RefreshClockUI();
 
         // Mount
-        var isConnected = driverCamera != null && driverCamera.Connected;
+        var isCameraConnected = driverCamera != null && driverCamera.Connected;
         // Language is locked while mount or camera is connected.
-        MenuLanguage.Enabled = !(mount.Connected || isConnected);
+        MenuLanguage.Enabled = !(mount.Connected || isCameraConnected);
         BtnMountConnect.Text = !mount.Connected ?
           Messages.Connect : Messages.Disconnect;
         BtnMountConnect.ForeColor =
@@ -147,15 +145,15 @@ namespace MITEVEX.SatelliteTracker
 
         // Camera
         LbDriverId.Text = Settings.Default.CameraDriverId;
-        BtnCameraConnect.Text = isConnected == false ?
+        BtnCameraConnect.Text = isCameraConnected == false ?
           Messages.Connect : Messages.Disconnect;
         BtnCameraConnect.ForeColor = 
-          isConnected == false ? Color.Brown : Color.DarkGreen;
+          isCameraConnected == false ? Color.Brown : Color.DarkGreen;
         BtnCameraConnect.Enabled = !string.IsNullOrEmpty(Settings.Default.CameraDriverId);
         BtnCameraProp.Enabled = !string.IsNullOrEmpty(Settings.Default.CameraDriverId);
-        BtnCameraMoreSettings.Enabled = isConnected; // further settings that need the camera.
+        BtnCameraMoreSettings.Enabled = isCameraConnected; // further settings that need the camera.
 
-        NudExposureLength.Enabled = isConnected;
+        NudExposureLength.Enabled = isCameraConnected;
         // When connected the exposure range comes from the driver. Changing Minimum or Maximum
         // clamps Value, which flows back into the bound setting.
         if (NudExposureLength.Enabled)
@@ -204,7 +202,7 @@ namespace MITEVEX.SatelliteTracker
             LastPointTime = satFile.UtcLast,
             TestStartTimeDelaySec = CbUseTestStartEndTime.Checked == false ?
               null:
-              new uint?((uint) NudTestStartTime_NowDelaySec.Value)
+              (uint) NudTestStartTime_NowDelaySec.Value
           };
 
           // Outside test mode the start counts as now on every tick, so viability tracks the
@@ -335,7 +333,7 @@ namespace MITEVEX.SatelliteTracker
         {
           MessageBox.Show(Messages.CannotConnectToSynScanApp);
         }
-        catch (ZenvoLix.SSMConversation.ConversationException ex)
+        catch (ConversationException ex)
         {
           MessageBox.Show(ex.Message);
         }
@@ -368,7 +366,7 @@ namespace MITEVEX.SatelliteTracker
           {
             MessageBox.Show(Messages.CannotConnectToSynScanApp);
           }
-          catch (ZenvoLix.SSMConversation.ConversationException ex)
+          catch (ConversationException ex)
           {
             MessageBox.Show(ex.Message);
           }
@@ -472,7 +470,7 @@ namespace MITEVEX.SatelliteTracker
           // A file loaded while Override is ticked takes the override that the window shows.
           OverrideInterval_Changed(this, EventArgs.Empty);
         }
-        catch (System.IO.IOException ex)
+        catch (IOException ex)
         {
           MessageBox.Show(ex.Message);
         }
@@ -529,7 +527,7 @@ namespace MITEVEX.SatelliteTracker
 
           // Percent is clamped to 0..1 before scaling. Null means indeterminate, shown as marquee.
           // Example: 0.25 of a Maximum of 100 gives 25.
-          var pc = Math.Max(0, Math.Min(1, trackingProgress.Gp.Percent ?? (double)0));
+          var pc = Math.Max(0, Math.Min(1, trackingProgress.Gp.Percent ?? 0));
           ProgressBar.Value = (int)(pc * ProgressBar.Maximum);
           
           LbStatus.Text = trackingProgress.Gp.Status;
@@ -553,7 +551,7 @@ namespace MITEVEX.SatelliteTracker
         // Null restores the interval from the file. Otherwise the override in milliseconds is
         // used.
         satFile.IntervalMillisecOverride = !CbOverrideInterval.Checked ? null :
-          new int?((int)NudOverrideIntervalMs.Value);
+          (int)NudOverrideIntervalMs.Value;
         DisplaySatFile();
         RefreshClockUI();
       }
@@ -575,8 +573,7 @@ namespace MITEVEX.SatelliteTracker
         mountClockSetFailed = false;
         try
         {
-          var mountClock = await Task.Run(() => mount.GetSWMountClock());
-          lastMountClockReading = mountClock;
+          lastMountClockReading = await Task.Run(() => mount.GetSWMountClock());
         }
         catch(ConversationException)
         {
@@ -645,7 +642,7 @@ namespace MITEVEX.SatelliteTracker
             UserActionTime = userActionTimeUtc.Value,
             TestStartTimeDelaySec = CbUseTestStartEndTime.Checked == false ?
               null :
-              new uint?((uint) NudTestStartTime_NowDelaySec.Value)
+              (uint) NudTestStartTime_NowDelaySec.Value
           };
           var parameters = new TrackParameters()
           {
@@ -776,14 +773,12 @@ namespace MITEVEX.SatelliteTracker
         // minutes and degrees. Example: 10.99999 gives "011d00m00s". 12.5 gives "012d30m00s".
         double Epsilon = 0.5 / 3600.0; // half arcsecond rounding offset
 
-        double dblSec;
         double U = System.Math.Abs(Degrees) + Epsilon;
         int Deg = (int)System.Math.Truncate(U);
 
         double Remainder = (U - Deg) * 60.0;
         int Min = (int)System.Math.Truncate(Remainder);
-        dblSec = System.Math.Truncate((Remainder - Min) * 60.0);
-        int Sec = (int)dblSec;
+        int Sec = (int)System.Math.Truncate((Remainder - Min) * 60.0);
 
         // Sign comes from the input, not from the rounded parts, so -0.0001 prints as
         // "-000d00m00s".
