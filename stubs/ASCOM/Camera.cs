@@ -160,8 +160,6 @@ namespace ASCOM.Com.DriverAccess
 
         public CameraState CameraState => Checked(exposing && DateTime.UtcNow < exposureEnd ? CameraState.Exposing : CameraState.Idle);
 
-        public bool ImageReady => Checked(exposing && DateTime.UtcNow >= exposureEnd);
-
         public void StartExposure(double duration, bool light)
         {
             if (CameraState != CameraState.Idle)
