@@ -43,7 +43,7 @@ namespace ZenvoLix
             {
                 try
                 {
-                    System.Net.IPEndPoint? ep = null;
+                    IPEndPoint? ep = null;
                     var respBytes = udpClient.Receive(ref ep);
                     responseHandler(ep.Address.ToString(), respBytes);
                 }
