@@ -38,7 +38,8 @@ namespace MITEVEX.SatelliteTracker
                 }
 
                 if (!string.IsNullOrEmpty(Settings.Default.ChosenCulture))
-                    Thread.CurrentThread.CurrentUICulture = new CultureInfo(Settings.Default.ChosenCulture);
+                    // Also the default for other threads: a second start's options arrive on the listener's.
+                    CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(Settings.Default.ChosenCulture);
 
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
